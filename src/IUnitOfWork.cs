@@ -1,0 +1,8 @@
+namespace telmeRex.MSSQL;
+
+public interface IUnitOfWork
+{
+    Task<int> CommitAsync();
+
+    int Commit();
+}

@@ -1,0 +1,6 @@
+namespace telmeRex.MSSQL.Interfaces;
+
+public interface IJobSettingsRepository
+{
+    Task<DateTime?> GetLastProcessDateTimeUtcAsync(NotificationTypes notificationType);
+}

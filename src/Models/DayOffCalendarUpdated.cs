@@ -1,0 +1,9 @@
+using System;
+
+namespace telmeRex.MSSQL.Models
+{
+    public class DayOffCalendarUpdated
+    {
+        public DateTime LatestUpdateDateUtc { get; set; }
+    }
+}

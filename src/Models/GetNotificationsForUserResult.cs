@@ -1,0 +1,16 @@
+using System;
+namespace telmeRex.MSSQL.Models
+{
+    public partial class GetNotificationsForUserResult
+    {
+        public int Id { get; set; }
+        private int Status { get; set; }
+        private string Name { get; set; }
+        public string Description { get; set; }
+        public int DicNotificationContentTypeId { get; set; }
+        public string Content { get; set; }
+        public int CreatedBy { get; set; }
+        public DateTime CreatedUtc { get; set; }
+        public int MaxSendNumber { get; set; }
+    }
+}

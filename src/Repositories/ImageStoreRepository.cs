@@ -1,0 +1,19 @@
+using System;
+using System.Linq;
+using telmeRex.MSSQL.Models;
+
+namespace telmeRex.MSSQL.Repositories
+{
+    public class ImageStoreRepository : GenericRepository
+    {
+        public ImageStoreRepository(DbFactory dbFactory) : base(dbFactory)
+        {
+        }
+
+        public ImageStore Get(Guid guid, short type)
+        {
+            var imageStore = Context.ImageStore.FirstOrDefault(imageStore => imageStore.Id.Equals(guid) && imageStore.Type == type);
+            return imageStore;
+        }
+    }
+}
