@@ -8,12 +8,12 @@ namespace telmeRex.MSSQL
     public class DbFactory : IDisposable
     {
         private bool _disposed;
-        private Func<telmeRexMainContext> _instanceFunc;
-        private telmeRexMainContext _dbContext;
+        private Func<telmeRexContext> _instanceFunc;
+        private telmeRexContext _dbContext;
         
-        public telmeRexMainContext DbContext => _dbContext ?? (_dbContext = _instanceFunc.Invoke());
+        public telmeRexContext DbContext => _dbContext ?? (_dbContext = _instanceFunc.Invoke());
         
-        public DbFactory(Func<telmeRexMainContext> dbContextFactory)
+        public DbFactory(Func<telmeRexContext> dbContextFactory)
         {
             _instanceFunc = dbContextFactory;
         }

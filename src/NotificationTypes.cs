@@ -333,7 +333,8 @@ public enum NotificationTypes
     // типы данных синхронизации для внутреннего вендинга
     SendVendingOrders,
     GeneratePasswordUser,
-    SyncDeliveryAreas
+    SyncDeliveryAreas,
+    CommonTemplate
 }
 
 public enum NotificationGroupType

@@ -67,7 +67,7 @@ public interface ICateringPointCoreRepository
     /// <summary>
     /// Получение Commit Settings для заведения
     /// </summary>
-    (int cateringPointType, TimeSpan? availabilityEndCommitTime) GetCommitSettings(int? clientId,
+    (int finishDays, TimeSpan? finishTime) GetCommitSettings(int? clientId,
         int cateringPointId);
     Task<RestaurantCityDto[]> SelectRestaurantCitiesAsync();
     

@@ -84,6 +84,7 @@ namespace telmeRex.MSSQL.Repositories
                 Amount = alfaOrders.Amount,
                 DateTimeUtc = DateTime.UtcNow
             };
+            alfaOrders.AlfaOrderHistories.Add(alfaOrderHistory);
             if (proceedTypeId != null) alfaOrders.ProceedTypeId = (short)proceedTypeId;
 
             Add(alfaOrders);

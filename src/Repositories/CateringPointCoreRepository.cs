@@ -217,6 +217,30 @@ namespace telmeRex.MSSQL.Repositories
                 .ToCuisineModel(domain)
                 .ToArrayAsync();
 
+        public async Task<RestaurantCityDto[]> SelectRestaurantCitiesAsync()
+        {
+            var products = await Context.CateringPoint_Product
+                .AsNoTracking()
+                .Where(cpp => cpp.IsEnabled
+                    && cpp.CateringPoint.Status == (short)RestaurantStatus.Opened
+                    && !cpp.CateringPoint.IsHidden
+                    && cpp.CateringPoint.PublishedDateUtc != null
+                    && Context.AccessibleArea_CateringPoint
+                        .Any(aacp => aacp.CateringPointId == cpp.CateringPointId && aacp.AccessibleAreaId == (short)AccessibleAreaId.B2C))
+                .Select(cpp => new { cpp.CateringPoint.City.Id, cpp.CateringPoint.City.Name, cpp.ProductTypeId })
+                .ToArrayAsync();
+
+            return products
+                .GroupBy(p => (p.Id, p.Name))
+                .Select(g => new RestaurantCityDto
+                {
+                    CityId = g.Key.Id,
+                    CityName = g.Key.Name,
+                    AllowedProductType = g.Select(p => (CateringPointProductType)p.ProductTypeId).Distinct().ToArray()
+                })
+                .ToArray();
+        }
+
         public async Task<int> GetOldIdAsync(Guid newGuidId) => await Context.CateringPoint
             .AsNoTracking()
             .Where(x => x.NewGuidId == newGuidId)

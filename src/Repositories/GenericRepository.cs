@@ -9,7 +9,7 @@ namespace telmeRex.MSSQL.Repositories;
 
 public class GenericRepository
 {
-    public readonly telmeRexMainContext Context;
+    public readonly telmeRexContext Context;
 
     public GenericRepository(DbFactory dbFactory)
     {

@@ -14,7 +14,7 @@ using telmeRex.MSSQL.Helpers;
 using telmeRex.MSSQL.Interfaces;
 using telmeRex.MSSQL.Models;
 using telmeRex.MSSQL.Models.NewCompensation;
-using telmeRex.MSSQL.Utils;
+using Rule = telmeRex.MSSQL.Models.NewCompensation.Rule;
 using telmeRex.Utils;
 
 namespace telmeRex.MSSQL.Repositories

@@ -58,6 +58,24 @@ namespace telmeRex.MSSQL.Repositories
         }
 
         /// <summary>
+        /// Delete user push token (soft)
+        /// </summary>
+        /// <param name="userId"></param>
+        /// <param name="fcmToken"></param>
+        /// <returns></returns>
+        public async Task DeleteTokenAsync(int userId, string fcmToken)
+        {
+            var tokens = await Context.UserPushTokens
+                .Where(x => x.UserId == userId && x.FCMToken == fcmToken && x.DeletedUtc == null)
+                .ToListAsync();
+
+            foreach (var token in tokens)
+                token.DeletedUtc = token.UpdatedUtc = DateTime.UtcNow;
+
+            await Context.SaveChangesAsync();
+        }
+
+        /// <summary>
         /// Get user push tokens
         /// </summary>
         /// <param name="userId"></param>

@@ -1,4 +1,3 @@
-using telmeRex.MSSQL.Dtos.Restaurants.Enums;
 using telmeRex.MSSQL.Models;
 using telmeRex.Utils;
 using telmeRex.Utils.GeoLocation;

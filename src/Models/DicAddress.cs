@@ -1,0 +1,7 @@
+namespace telmeRex.MSSQL.Models
+{
+    public partial class DicAddress
+    {
+        public int Id { get; set; }
+    }
+}

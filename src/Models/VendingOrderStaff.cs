@@ -1,0 +1,9 @@
+using System;
+
+namespace telmeRex.MSSQL.Models
+{
+    [Serializable]
+    public class VendingOrderStaff : OrderStaff
+    {
+    }
+}
