@@ -1,0 +1,48 @@
+using Microsoft.EntityFrameworkCore;
+using telmeRex.MSSQL.Models;
+using telmeRex.MSSQL.Repositories;
+using Xunit;
+
+namespace telmeRex.MSSQL.Tests;
+
+public class ContextTests
+{
+    [Fact]
+    public void DbFactory_OpensTheContextAndMakesTheSchema()
+    {
+        using var db = new TestDb();
+
+        Assert.Same(db.Context, db.Factory.DbContext);
+        Assert.True(db.Context.Database.CanConnect());
+        Assert.Equal("Иван", db.Context.Staff.Include(s => s.Client).Single().FirstName);
+    }
+
+    [Fact]
+    public void GenericRepository_AddsListsAndFilters()
+    {
+        using var db = new TestDb();
+        var repository = new GenericRepository(db.Factory);
+
+        repository.Add(new DayOffCalendar { Date = new DateTime(2026, 1, 1) });
+        repository.Add(new DayOffCalendar { Date = new DateTime(2026, 1, 7) });
+        db.Context.SaveChanges();
+
+        Assert.Equal(2, repository.GetAll<DayOffCalendar>().Count);
+        Assert.Equal(new DateTime(2026, 1, 7), repository.GetAllBy<DayOffCalendar>(d => d.Date.Day == 7).Single().Date);
+    }
+
+    [Fact]
+    public void SqlServerModel_BuildsAndTranslatesBothSqlFunctions()
+    {
+        using var context = new telmeRexContext(new DbContextOptionsBuilder<telmeRexContext>()
+            .UseSqlServer("Server=nowhere;Database=telmeRex").Options);
+
+        var sql = context.CateringPoint
+            .Where(c => telmeRexContext.IsCateringPointAllowedForUser(c.Id, "ivanov", 0))
+            .Select(c => telmeRexContext.GetRatingAverage(c.Id).Select(r => r.RatingAverage).FirstOrDefault())
+            .ToQueryString();
+
+        Assert.Contains("[dbo].[IsCateringPointAllowedForUser]([c].[Id]", sql);
+        Assert.Contains("FROM [dbo].[GetRatingAverage]([c].[Id])", sql);
+    }
+}
