@@ -45,4 +45,23 @@ public class ContextTests
         Assert.Contains("[dbo].[IsCateringPointAllowedForUser]([c].[Id]", sql);
         Assert.Contains("FROM [dbo].[GetRatingAverage]([c].[Id])", sql);
     }
+
+    [Fact]
+    public void ProcedureResultSets_AreKeylessAndNoTables()
+    {
+        using var context = new telmeRexContext(new DbContextOptionsBuilder<telmeRexContext>()
+            .UseSqlServer("Server=nowhere;Database=telmeRex").Options);
+        var resultSets = new[]
+        {
+            typeof(GetAlfaOrderDebtsResult), typeof(GetRestaurantsListResult), typeof(GetChargesReportResult),
+            typeof(GetUsedCompensationInPeriodResult), typeof(GetTransactionsFor1CResult), typeof(GetJoinDeliveryOrdersInPeriodResult),
+            typeof(GetNotificationsForUserResult), typeof(GetTransactionsForStaffResult), typeof(GetCateringPointRating_Result)
+        };
+
+        foreach (var entityType in resultSets.Select(t => context.Model.FindEntityType(t)))
+            Assert.True(entityType.FindPrimaryKey() == null && entityType.GetTableName() == null, entityType.Name);
+        Assert.Equal("AccessibleArea", context.Model.FindEntityType(typeof(AccessibleArea)).GetTableName());
+        Assert.Contains("EXECUTE [dbo].[GetChargesReport]",
+            context.GetChargesReport.FromSqlRaw("EXECUTE [dbo].[GetChargesReport] @staffId", new Microsoft.Data.SqlClient.SqlParameter("staffId", 1)).ToQueryString());
+    }
 }

@@ -37,6 +37,8 @@ public sealed class TestDb : IDisposable
         Area = new AccessibleArea { Id = (int)AccessibleAreaId.B2C };
         CateringPoint = NewCateringPoint("Столовая");
         Context.SaveChanges();
+        User.Staff = Staff;
+        Context.SaveChanges();
     }
 
     public Client NewClient(string name) => new()
