@@ -77,7 +77,7 @@ public  class CardsRepository : GenericRepository
         var invalidMaskTransactionId = Context.Transaction.Where(t =>
             t.StaffId == staff.Id && t.DateTimeUtc > periodStartUtc).OrderByDescending(t => t.DateTimeUtc)
             .ThenByDescending(t => t.DateCreatedUtc).FirstOrDefault()?.ParentTransactionId;
-        var mask = Context.CardMask.Where(cm => cm.StaffId == staff.Id &&
+        var mask = Context.CardMask.Include(cm => cm.Transaction).Where(cm => cm.StaffId == staff.Id &&
                                                 ((lastBalanceChangeDate == null &&
                                                   cm.FillDateTime > periodStartUtc) ||
                                                  (lastBalanceChangeDate != null &&

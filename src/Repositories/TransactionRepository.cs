@@ -498,7 +498,6 @@ public class TransactionRepository(
         Context.Transaction
             .Where(t => t.DateTimeUtc >= periodStartUtc && t.DateTimeUtc <= periodEndUtc && t.StaffId == staffId)
             .Select(t => t.PurseSum)
-            .DefaultIfEmpty(0)
             .Sum();
 
     public Task<decimal> GetTransactionPurseSumInPeriodAsync(int staffId, DateTime periodStartUtc, DateTime periodEndUtc) =>

@@ -1,6 +1,7 @@
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using telmeRex.MSSQL.Models;
+using telmeRex.MSSQL.Repositories;
 using telmeRex.Shared.Enums;
 using telmeRex.Utils;
 
@@ -96,6 +97,26 @@ public sealed class TestDb : IDisposable
         Context.Transaction.Add(transaction);
         return transaction;
     }
+
+    /// <summary> The repositories joined the way the service joins them </summary>
+    public TransactionRepository Transactions(out AlfaRepository alfa, out ClientRepository clients)
+    {
+        var staff = new StaffRepository(Factory, new DayOffCalendarRepository(Factory));
+        clients = new ClientRepository(Factory);
+        alfa = new AlfaRepository(Factory, staff, new CateringPointCoreRepository(Factory), clients);
+        return new TransactionRepository(Factory, new ClientCommissionRepository(Factory), new BindingCardsRepository(Factory),
+            alfa, clients, staff);
+    }
+
+    public BindingCard NewBindingCard(Staff staff)
+    {
+        var card = new BindingCard { Staff = staff, AlfaOrder = new AlfaOrders { RequestType = AlfaRequestType() } };
+        Context.BindingCard.Add(card);
+        return card;
+    }
+
+    public DicAlfaRequestType AlfaRequestType() => Context.DicAlfaRequestType.Local.FirstOrDefault()
+                                                   ?? Context.DicAlfaRequestType.Add(new DicAlfaRequestType { Id = (short)AlfaRequestTypes.Order }).Entity;
 
     public void Dispose()
     {
