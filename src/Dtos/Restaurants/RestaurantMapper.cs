@@ -32,8 +32,7 @@ public static class RestaurantMapper
 				Longitude = x.Lng,
 				Rating = GetRatingAverage(x.CateringPoint_Rating
 					.Where(r => r.DateTimeUtc <= utcNow)
-					.GroupBy(r => r.StaffId)
-					.Select(g => g.OrderByDescending(r => r.DateTimeUtc).FirstOrDefault()).ToList()),
+					.Where(r => !r.CateringPoint.CateringPoint_Rating.Any(l => l.StaffId == r.StaffId && l.DateTimeUtc <= utcNow && l.DateTimeUtc > r.DateTimeUtc)).ToList()),
 				Cuisines = x.CateringPoint_Cuisine
 					.Select(c => c.Cuisine)
 					.Select(c => new CuisineDto()
