@@ -26,6 +26,9 @@ public sealed class SqlServerQuery : DbCommandInterceptor, IDbConnectionIntercep
     public override ValueTask<InterceptionResult<DbDataReader>> ReaderExecutingAsync(DbCommand command, CommandEventData eventData,
         InterceptionResult<DbDataReader> result, CancellationToken cancellationToken = default) => throw new Captured(command.CommandText);
 
+    public override InterceptionResult<int> NonQueryExecuting(DbCommand command, CommandEventData eventData, InterceptionResult<int> result)
+        => throw new Captured(command.CommandText);
+
     public override InterceptionResult<DbDataReader> ReaderExecuting(DbCommand command, CommandEventData eventData,
         InterceptionResult<DbDataReader> result) => throw new Captured(command.CommandText);
 }
