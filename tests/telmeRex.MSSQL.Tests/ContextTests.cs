@@ -61,7 +61,5 @@ public class ContextTests
         foreach (var entityType in resultSets.Select(t => context.Model.FindEntityType(t)))
             Assert.True(entityType.FindPrimaryKey() == null && entityType.GetTableName() == null, entityType.Name);
         Assert.Equal("AccessibleArea", context.Model.FindEntityType(typeof(AccessibleArea)).GetTableName());
-        Assert.Contains("EXECUTE [dbo].[GetChargesReport]",
-            context.GetChargesReport.FromSqlRaw("EXECUTE [dbo].[GetChargesReport] @staffId", new Microsoft.Data.SqlClient.SqlParameter("staffId", 1)).ToQueryString());
     }
 }

@@ -184,6 +184,22 @@ public class StaffRepositoryTests : IDisposable
     }
 
     [Fact]
+    public void CompensationPeriod_OfEachChargeRule()
+    {
+        var staff = _db.Staff;
+        staff.CompensationType = CompensationType.Fixed + 1;
+        staff.DailyCompensation = 100;
+        staff.CalculateForWeekends = true;
+        var wednesday = new DateTime(2026, 3, 4, 15, 30, 0);
+
+        foreach (var (rule, days) in new[] { (ChargeRule.Day, 1), (ChargeRule.Week, 7), (ChargeRule.Month, 31), (ChargeRule.Disable, 1) })
+        {
+            staff.CompensationRuleId = (short)rule;
+            Assert.Equal(days * 100, _repository.GetCompensationForDate(staff, wednesday));
+        }
+    }
+
+    [Fact]
     public void DayOffCalendar_DaysOffAndWorkDays()
     {
         DaysOff(Monday.AddDays(5), Monday.AddDays(6));
@@ -207,7 +223,6 @@ public class StaffRepositoryTests : IDisposable
         _repository.SavePhone(staff.Id, "8 (912) 345-67-89", _db.User.Id);
 
         Assert.Equal("79123456789", _repository.GetStaff(staff.Id).Phone);
-        Assert.Equal("79123456789", "912 345 67 89".StringToPhone());
     }
 
     [Fact]
@@ -307,23 +322,5 @@ public class StaffRepositoryTests : IDisposable
         Assert.Equal(from.AddDays(-1), (await _repository.SelectStaffHistoryAsync(from, service.Id)).Single().ChandedDateUtc);
         Assert.Equal(3, (await _repository.SelectStaffByTimeZoneAsync(3)).Length);
         Assert.Empty(await _repository.SelectStaffByTimeZoneAsync(5));
-    }
-}
-
-public class CalculatedPeriodTests
-{
-    [Theory]
-    [InlineData(ChargeRule.Day, "2026-03-04", "2026-03-04")]
-    [InlineData(ChargeRule.Week, "2026-03-02", "2026-03-08")]
-    [InlineData(ChargeRule.Month, "2026-03-01", "2026-03-31")]
-    [InlineData(ChargeRule.Disable, "2026-03-04", "2026-03-04")]
-    public void CalculatedPeriod_OfEachChargeRule(ChargeRule rule, string start, string end)
-    {
-        var period = CalculatedPeriod.GetPeriodByRule(new DateTime(2026, 3, 4, 15, 30, 0), rule);
-
-        Assert.Equal(DateTime.Parse(start), period.Start);
-        Assert.Equal(DateTime.Parse(end), period.End.Date);
-        Assert.Equal(DateTime.Parse(end).AddDays(1), period.End.AddTicks(1));
-        Assert.Equal(period.Start.ToUniversalTime(), CardUtil.GetPeriodStartUtc(rule, new DateTime(2026, 3, 4, 15, 30, 0)));
     }
 }

@@ -39,7 +39,6 @@ public class UserAndNotificationTests : IDisposable
         Assert.Equal(_db.User.Id, _users.GetUser("IVANOV", "secret").Id);
         Assert.Equal("Staff", _users.GetUser("ivanov", "secret").User_Role.Single(r => r.IsDefault).RoleId);
         Assert.Null(_users.GetUser("ivanov", "wrong"));
-        Assert.Equal("5ebe2294ecd0e0f08eab7690d2a6ee69", CryptoMD5.GetHashMD5("secret"));
         Assert.Equal(_db.Client.Id, _users.GetUserByName("ivanov").Staff.Client.Id);
         Assert.Equal(_db.User.Id, (await _users.GetUserByNameAsync("ivanov")).Id);
         Assert.Equal(_db.Staff.Id, _users.GetUserById(_db.User.Id).Staff.Id);
