@@ -117,8 +117,10 @@ public class StaffRepositoryTests : IDisposable
         staff.AccumulatedCompensationSum = 20;
         staff.IsFizik = true;
         staff.FizikLimit = 1000;
+        Assert.Equal(ChargeRule.Day, _repository.GetChargeRule(staff));
         staff.BindingCards.Add(new BindingCard());
 
+        Assert.Equal(ChargeRule.Free, _repository.GetChargeRule(staff));
         Assert.Equal(1000, _repository.GetCurrentLimit(staff, Monday));
 
         staff.IsNewFizikLimit = true;
@@ -126,6 +128,7 @@ public class StaffRepositoryTests : IDisposable
 
         staff.IsFizikBlocked = true;
         Assert.Equal(320, _repository.GetCurrentLimit(staff, Monday));
+        Assert.Equal(ChargeRule.Day, _repository.GetChargeRule(staff));
     }
 
     [Fact]
