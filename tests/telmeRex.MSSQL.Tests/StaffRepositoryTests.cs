@@ -203,13 +203,13 @@ public class StaffRepositoryTests : IDisposable
     }
 
     [Fact]
-    public void DayOffCalendar_DaysOffAndWorkDays()
+    public async Task DayOffCalendar_DaysOffAndWorkDays()
     {
         DaysOff(Monday.AddDays(5), Monday.AddDays(6));
 
         Assert.True(_calendar.IsDayOff(Monday.AddDays(5).AddHours(5)));
         Assert.False(_calendar.IsDayOff(Monday));
-        Assert.True(_calendar.IsDayOffAsync(Monday.AddDays(6)).Result);
+        Assert.True(await _calendar.IsDayOffAsync(Monday.AddDays(6)));
         Assert.Equal(5, _calendar.GetWorkDaysCount(Monday.Date, Monday.Date.AddDays(6)));
         Assert.Equal(5, _calendar.GetWorkDaysCount(Monday, Monday.Date.AddDays(6).AddHours(11)));
         Assert.Equal(1, _calendar.GetWorkDaysCount(Monday, Monday.AddHours(1)));

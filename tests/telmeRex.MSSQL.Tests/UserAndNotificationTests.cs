@@ -75,7 +75,7 @@ public class UserAndNotificationTests : IDisposable
     }
 
     [Fact]
-    public void SessionTokens()
+    public async Task SessionTokens()
     {
         var encrypted = _users.CreateToken("ivanov", "10.0.0.1", "10.0.0.2");
         var stored = _db.Context.Tokens.Single();
@@ -117,7 +117,7 @@ public class UserAndNotificationTests : IDisposable
         _db.Context.SaveChanges();
         Assert.True(_users.CheckReplacedOldJwtTokenExists(userId, "old-jwt"));
         Assert.False(_users.CheckReplacedOldJwtTokenExists(other.Id, "old-jwt"));
-        var replaced = _users.AddReplacedOldAccessTokenAsync(userId, "old-access").Result;
+        var replaced = await _users.AddReplacedOldAccessTokenAsync(userId, "old-access");
         _db.Context.SaveChanges();
         Assert.Equal("old-access", _db.Context.User_ReplacedOldAccessToken.Single(t => t.Id == replaced.Id).AccessToken);
     }
