@@ -11,17 +11,13 @@ public class CalculatedPeriod
     public static CalculatedPeriod GetPeriodByRule(DateTime date, ChargeRule rule)
     {
         var day = date.Date;
-        var start = rule switch
+        var monday = day.AddDays(-(((int)day.DayOfWeek + 6) % 7));
+        var month = new DateTime(day.Year, day.Month, 1);
+        var (start, next) = rule switch
         {
-            ChargeRule.Week => day.AddDays(-(((int)day.DayOfWeek + 6) % 7)),
-            ChargeRule.Month => new DateTime(day.Year, day.Month, 1),
-            _ => day
-        };
-        var next = rule switch
-        {
-            ChargeRule.Week => start.AddDays(7),
-            ChargeRule.Month => start.AddMonths(1),
-            _ => start.AddDays(1)
+            ChargeRule.Week => (monday, monday.AddDays(7)),
+            ChargeRule.Month => (month, month.AddMonths(1)),
+            _ => (day, day.AddDays(1))
         };
 
         return new CalculatedPeriod { Start = start, End = next.AddTicks(-1) };

@@ -12,10 +12,8 @@ public class SqlServerProcedureTests
     {
         using var factory = SqlServerQuery.Factory();
         var staff = new StaffRepository(factory, new DayOffCalendarRepository(factory));
-        var clients = new ClientRepository(factory);
         var points = new CateringPointCoreRepository(factory);
-        var alfa = new AlfaRepository(factory, staff, points, clients);
-        var transactions = new TransactionRepository(factory, new ClientCommissionRepository(factory), new BindingCardsRepository(factory), alfa, clients, staff);
+        var transactions = TestDb.Transactions(factory, out var alfa, out _);
         var day = new DateTime(2026, 3, 2);
         var calls = new (Action Call, string Sql)[]
         {

@@ -99,12 +99,14 @@ public sealed class TestDb : IDisposable
     }
 
     /// <summary> The repositories joined the way the service joins them </summary>
-    public TransactionRepository Transactions(out AlfaRepository alfa, out ClientRepository clients)
+    public TransactionRepository Transactions(out AlfaRepository alfa, out ClientRepository clients) => Transactions(Factory, out alfa, out clients);
+
+    public static TransactionRepository Transactions(DbFactory factory, out AlfaRepository alfa, out ClientRepository clients)
     {
-        var staff = new StaffRepository(Factory, new DayOffCalendarRepository(Factory));
-        clients = new ClientRepository(Factory);
-        alfa = new AlfaRepository(Factory, staff, new CateringPointCoreRepository(Factory), clients);
-        return new TransactionRepository(Factory, new ClientCommissionRepository(Factory), new BindingCardsRepository(Factory),
+        var staff = new StaffRepository(factory, new DayOffCalendarRepository(factory));
+        clients = new ClientRepository(factory);
+        alfa = new AlfaRepository(factory, staff, new CateringPointCoreRepository(factory), clients);
+        return new TransactionRepository(factory, new ClientCommissionRepository(factory), new BindingCardsRepository(factory),
             alfa, clients, staff);
     }
 
