@@ -316,6 +316,8 @@ namespace telmeRex.MSSQL.Repositories
             return Context.AlfaOrders
                 .Include(a => a.AlfaOrder_Bundle)
                 .ThenInclude(a => a.AlfaBundle)
+                .ThenInclude(b => b.AlfaBundle_CartItem)
+                .ThenInclude(bc => bc.AlfaCartItem)
                 .Where(a => a.AlfaOrder_Bundle.AlfaBundle.AlfaBundle_CartItem.Any(t => t.AlfaCartItem.TransactionId == transactionId))
                 .OrderByDescending(a => a.Id)
                 .FirstOrDefault();

@@ -128,7 +128,7 @@ public  class CardsRepository : GenericRepository
 
         if (balanceChangeDate == DateTime.MinValue)
         {
-            return prevBalanceChangeDate == DateTime.MinValue ? null : prevBalanceChangeDate;
+            return prevBalanceChangeDate == SqlDateTime.MinValue.Value ? null : prevBalanceChangeDate;
         }
 
         return balanceChangeDate;

@@ -221,7 +221,10 @@ namespace telmeRex.MSSQL.Repositories
         {
             var products = await Context.CateringPoint_Product
                 .AsNoTracking()
-                .Where(cpp => cpp.IsEnabled
+                .Where(cpp => ((cpp.CateringPoint.IsQrPaymentActive && cpp.ProductTypeId == (short)DishType.CustomerActions)
+                        || (cpp.CateringPoint.IsCardTelmeRexActive && cpp.ProductTypeId == (short)DishType.Menu && cpp.IsEnabled)
+                        || (cpp.CateringPoint.IsJoinDeliveryActive && cpp.ProductTypeId == (short)DishType.JoinDelivery && cpp.IsEnabled)
+                        || (cpp.CateringPoint.IsTakeAwayActive && cpp.ProductTypeId == (short)DishType.TakeAway && cpp.IsEnabled))
                     && cpp.CateringPoint.Status == (short)RestaurantStatus.Opened
                     && !cpp.CateringPoint.IsHidden
                     && cpp.CateringPoint.PublishedDateUtc != null

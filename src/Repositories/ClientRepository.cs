@@ -14,7 +14,7 @@ public class ClientRepository : GenericRepository
     }
     public Client? GetClient(int id)
     {
-        return Context.Client.Include(x =>x.City).FirstOrDefault(c => c.Id == id);
+        return Context.Client.Include(x =>x.City).Include(x => x.ClientGroup).FirstOrDefault(c => c.Id == id);
     }
 
     public void SaveBalanceByTransaction(Transaction transaction)

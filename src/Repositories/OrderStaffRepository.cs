@@ -153,7 +153,7 @@ namespace telmeRex.MSSQL.Repositories
 
         public IEnumerable<MSSQL.Models.OrderStaff> GetCommittedOrderByStaffIdAndDate(int staffId, DateTime beginDateUtc, DateTime endDateUtc)
         {
-            var deliveryOrders = Context.Set<RegularOrderStaff>()
+            var deliveryOrders = Context.Set<RegularOrderStaff>().AsNoTracking()
 				.Include(o => o.OrderStaffMenus)
 				.Include(o => o.CateringPoint)
 				.Where(os => os.StaffId == staffId && !os.IsDeleted && os.OrderTimeUtc >= beginDateUtc && os.OrderTimeUtc <= endDateUtc && os.CommittedUtc.HasValue && !os.TransactionId.HasValue)

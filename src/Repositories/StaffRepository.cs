@@ -86,7 +86,7 @@ namespace telmeRex.MSSQL.Repositories
         public Task<Staff> GetStaffByNewUserIdAsync(Guid newUserId, bool onlyNotDeletedStaff = true)
         {
             if (newUserId == Guid.Empty)
-                return null;
+                return Task.FromResult<Staff>(null);
 
             return Context.Staff
                 .Include(s => s.Users)
@@ -280,7 +280,7 @@ namespace telmeRex.MSSQL.Repositories
                 return 0;
 
             var period = CalculatedPeriod.GetPeriodByRule(start, (ChargeRule) savedStaff.CompensationRuleId);
-            return GetWorkDaysCount(savedStaff, savedStaff.CalculateForWeekends, start, period.End.Date) *
+            return GetWorkDaysCount(savedStaff, savedStaff.CalculateForWeekends, start.Date, period.End.Date) *
                    savedStaff.DailyCompensation.GetValueOrDefault();
         }
 
@@ -419,8 +419,7 @@ namespace telmeRex.MSSQL.Repositories
         public Task<StaffHistory[]> SelectStaffHistoryBeforeIncludingAsync(DateTime fromUtc, int[] staffIds)
         {
             return Context.StaffHistory.AsNoTracking().Where(sh => staffIds.Contains(sh.StaffId)
-                                                                   && sh.ChandedDateUtc.Date <= fromUtc.Date
-                                                                   && sh.ChandedDateUtc.Hour <= fromUtc.Hour
+                                                                   && sh.ChandedDateUtc < fromUtc.Date.AddHours(fromUtc.Hour + 1)
                                                                    && !sh.IsDeleted)
                 .OrderByDescending(sh => sh.ChandedDateUtc)
                 .ToArrayAsync();
@@ -477,7 +476,7 @@ namespace telmeRex.MSSQL.Repositories
         public Task<Dtos.Staff.StaffWithClient> GetStaffWithClientByUserNameAsync(string userName, bool onlyNotDeletedStaff = true)
         {
             if (string.IsNullOrWhiteSpace(userName))
-                return null;
+                return Task.FromResult<Dtos.Staff.StaffWithClient>(null);
 
             return Dtos.Staff.StaffMapper.ToStaffWithClient(Context.Staff.AsNoTracking()
                 .Where(s => s.Users.Any(u => u.Name.ToLower().Equals(userName.ToLower()) && !u.IsDeleted)

@@ -62,7 +62,7 @@ public class TransactionRepository(
 
     public decimal GetOfflineTransactionSum(Staff staff, DateTime dateUtc)
     {
-        var currentLimit = _staffRepository.GetCurrentLimit(staff, DateTime.Now.Date);
+        var currentLimit = _staffRepository.GetCurrentLimit(staff, dateUtc);
         var chargeRule = _staffRepository.GetChargeRule(staff);
         var result = 0m;
         var periodStartUtc = CardUtil.GetPeriodStartUtc(chargeRule, dateUtc.ToLocalTime());
@@ -174,7 +174,7 @@ public class TransactionRepository(
             .OrderBy(du => du)
             .FirstOrDefault();
         if (lastBalanceChangeDate != default) return lastBalanceChangeDate;
-        return prevBalanceChangeDate != default ? prevBalanceChangeDate : (DateTime?)null;
+        return prevBalanceChangeDate != SqlDateTime.MinValue.Value ? prevBalanceChangeDate : (DateTime?)null;
     }
 
     public IEnumerable<GetTransactionsForStaffResult> GetTransactionsForStaff(string username,
@@ -208,7 +208,6 @@ public class TransactionRepository(
             .Include(c => c.Client)
             .FirstOrDefault(cp => cp.Id == transaction.CateringPointId);
         transaction.TaxSum = cateringPoint?.Client.CalcTaxSum(transaction.Sum) ?? 0;
-        transaction.CompensationTaxSum = cateringPoint?.Client.CalcTaxSum(transaction.CompensationSum) ?? 0;
         if (cateringPoint != null && cateringPoint.IsLineCookActive && cateringPoint.DeliveryLineCookStartTime != null)
         {
             transaction.Comment = transaction.DateTimeUtc.ToLocalTime().ToString("dd.MM.yyyy HH:mm:ss.fff");
@@ -328,6 +327,7 @@ public class TransactionRepository(
             !pr.IsDeleted);
         transaction.PaymentRelationType = pr?.Type ?? (short)PaymentRelationType.None;
         
+        transaction.CompensationTaxSum = cateringPoint?.Client.CalcTaxSum(transaction.CompensationSum) ?? 0;
         Add(transaction);
         Context.SaveChanges();
     }

@@ -68,7 +68,9 @@ public class AlfaRepositoryTests : IDisposable
 
         Assert.Equal(order.Id, (await _repository.FindAsync(null, AlfaProceedType.ByCumulativeAfterCreation)).Id);
         Assert.Null(await _repository.FindAsync(null, AlfaProceedType.Returned));
-        Assert.Equal(order.Id, _repository.GetAlfaOrderByTransactionId(transaction.Id).Id);
+        _db.Context.ChangeTracker.Clear();
+        var found = _repository.GetAlfaOrderByTransactionId(transaction.Id);
+        Assert.Equal((order.Id, transaction.Id), (found.Id, found.AlfaOrder_Bundle.AlfaBundle.AlfaBundle_CartItem.Single().AlfaCartItem.TransactionId));
         Assert.Null(_repository.GetAlfaOrderByTransactionId(transaction.Id + 1));
         Assert.Equal(order.Id, (await _repository.GetLastBindingOrderAsync(_db.Staff.Id)).Id);
     }

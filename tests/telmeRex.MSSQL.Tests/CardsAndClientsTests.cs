@@ -96,6 +96,15 @@ public class CardsAndClientsTests : IDisposable
         var history = _db.Context.ClientAccountHistory.OrderBy(h => h.ClientGroupId).ToArray();
         Assert.Equal(new[] { (100m, 130m), (0m, 130m) }, history.Select(h => (h.Balance, h.TransactionSum)));
 
+        var newcomer = _db.NewClient("Новичок");
+        _db.Context.Client.Add(newcomer);
+        _db.Context.SaveChanges();
+        _db.Context.ChangeTracker.Clear();
+        transaction = _db.Context.Transaction.Find(transaction.Id);
+        transaction.ClientId = newcomer.Id;
+        repository.SaveBalanceByTransaction(transaction);
+        Assert.Equal(-130, repository.GetClientAccount(newcomer.Id).Balance);
+
         transaction.ClientId = 999;
         Assert.Throws<Exception>(() => repository.SaveBalanceByTransaction(transaction));
     }

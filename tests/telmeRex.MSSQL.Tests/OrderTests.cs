@@ -151,6 +151,8 @@ public class OrderTests : IDisposable
         var committed = _orders.GetCommittedOrderByStaffIdAndDate(_db.Staff.Id, from, from.AddDays(1)).ToArray();
         Assert.Equal(2, committed.Length);
         Assert.Equal(from.AddHours(14).ToUniversalTime(), committed.OfType<RegularOrderStaff>().Single().OrderTimeUtc);
+        committed = _orders.GetCommittedOrderByStaffIdAndDate(_db.Staff.Id, from, from.AddDays(1)).ToArray();
+        Assert.Equal(from.AddHours(14).ToUniversalTime(), committed.OfType<RegularOrderStaff>().Single().OrderTimeUtc);
     }
 
     [Fact]

@@ -167,6 +167,8 @@ public class RestaurantTests : IDisposable
         var spb = new DicCity { Name = "Санкт-Петербург", TimeZone = 3 };
         var third = Restaurant("Третья", "Невский, 3", (short)DishType.CustomerActions);
         third.City = spb;
+        third.CateringPoint_Product.Single().IsEnabled = false;
+        first.IsTakeAwayActive = false;
         var hidden = Restaurant("Скрытая", "Невский, 4", (short)DishType.JoinDelivery);
         hidden.City = spb;
         hidden.IsHidden = true;
@@ -179,8 +181,7 @@ public class RestaurantTests : IDisposable
         var cities = (await _repository.SelectRestaurantCitiesAsync()).OrderBy(c => c.CityName).ToArray();
 
         Assert.Equal(new[] { "Москва", "Санкт-Петербург" }, cities.Select(c => c.CityName));
-        Assert.Equal(new[] { (CateringPointProductType)DishType.Menu, (CateringPointProductType)DishType.TakeAway },
-            cities[0].AllowedProductType.OrderBy(p => p));
+        Assert.Equal(new[] { (CateringPointProductType)DishType.Menu }, cities[0].AllowedProductType);
         Assert.Equal(new[] { (CateringPointProductType)DishType.CustomerActions }, cities[1].AllowedProductType);
         Assert.Equal(spb.Id, cities[1].CityId);
     }

@@ -49,6 +49,8 @@ public class StaffRepositoryTests : IDisposable
         Assert.Equal(_db.Client.OrganizationName, dto.Client.OrganizationName);
         Assert.Equal(3, dto.Client.TimeZone);
         Assert.Equal(new DateTime(2026, 1, 1, 15, 0, 0), dto.ToLocal(new DateTime(2026, 1, 1, 12, 0, 0)));
+        Assert.Null(await _repository.GetStaffByNewUserIdAsync(Guid.Empty));
+        Assert.Null(await _repository.GetStaffWithClientByUserNameAsync("  "));
     }
 
     [Fact]
@@ -176,7 +178,7 @@ public class StaffRepositoryTests : IDisposable
 
         staff.CalculateForWeekends = true;
         Assert.Equal(700, _repository.GetCompensationForDate(staff, Monday));
-        Assert.Equal(500, _repository.CalculateCompensation_FromDate(staff, Monday.Date.AddDays(2)));
+        Assert.Equal(500, _repository.CalculateCompensation_FromDate(staff, Monday.AddDays(2)));
 
         staff.WorkDaysCount = 3;
         staff.AccumulatedCompensationSum = 40;
@@ -297,6 +299,7 @@ public class StaffRepositoryTests : IDisposable
     public async Task HistoryAndBatches_ForSynchronisation()
     {
         var from = new DateTime(2026, 3, 1, 10, 0, 0);
+        var dayBefore = from.AddHours(-19);
         var second = _db.NewStaff("Пётр");
         var third = _db.NewStaff("Анна");
         _db.Staff.CreatedDateUtc = from.AddHours(1);
@@ -311,7 +314,7 @@ public class StaffRepositoryTests : IDisposable
         _db.Context.User.Add(service);
         _db.Context.SaveChanges();
         _db.Context.StaffHistory.AddRange(
-            History(_db.Staff, from.AddDays(-1), _db.User.Id),
+            History(_db.Staff, dayBefore, _db.User.Id),
             History(_db.Staff, from.AddMinutes(30), service.Id),
             History(second, from.AddHours(3), _db.User.Id));
         _db.Context.SaveChanges();
@@ -320,9 +323,9 @@ public class StaffRepositoryTests : IDisposable
         Assert.Equal("Иван", (await _repository.SelectStaffCreatedAfterAsync(from, 1, 1)).Single().FirstName);
         Assert.Equal("Пётр", (await _repository.SelectStaffCreatedAfterAsync(from, 2, 1)).Single().FirstName);
         Assert.Equal(3, (await _repository.SelectStaffHistoryAsync(new[] { _db.Staff.Id, second.Id })).Length);
-        Assert.Equal(new[] { from.AddMinutes(30), from.AddDays(-1) },
+        Assert.Equal(new[] { from.AddMinutes(30), dayBefore },
             (await _repository.SelectStaffHistoryBeforeIncludingAsync(from, new[] { _db.Staff.Id, second.Id })).Select(h => h.ChandedDateUtc));
-        Assert.Equal(from.AddDays(-1), (await _repository.SelectStaffHistoryAsync(from, service.Id)).Single().ChandedDateUtc);
+        Assert.Equal(dayBefore, (await _repository.SelectStaffHistoryAsync(from, service.Id)).Single().ChandedDateUtc);
         Assert.Equal(3, (await _repository.SelectStaffByTimeZoneAsync(3)).Length);
         Assert.Empty(await _repository.SelectStaffByTimeZoneAsync(5));
     }

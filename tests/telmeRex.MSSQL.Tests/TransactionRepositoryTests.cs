@@ -129,6 +129,8 @@ public class TransactionRepositoryTests : IDisposable
     {
         var staff = _db.Staff;
         staff.MaxBalance = 500;
+        staff.TimeLimitFrom = 9 * 60;
+        staff.TimeLimitTo = 18 * 60;
         var noon = new DateTime(2026, 3, 2, 12, 0, 0, DateTimeKind.Utc);
         var filled = Spend(50, 0, 0, 0, noon.AddHours(-2));
         Spend(50, 0, 0, 0, noon.AddHours(-1));
@@ -138,8 +140,13 @@ public class TransactionRepositoryTests : IDisposable
         Assert.Equal(0, _repository.GetOfflineTransactionSum(staff, noon));
         Assert.Equal(0, cards.GetOfflineTransactionSum(staff, noon, 500));
 
-        var mask = new CardMask { Staff = staff, SumKop = 30000, FillDateTime = noon.AddHours(-3), DateTimeUtc = noon.AddHours(-3) };
+        var mask = new CardMask { Staff = staff, SumKop = 30000, FillDateTime = noon.AddDays(-1), DateTimeUtc = noon.AddHours(-3) };
         _db.Context.CardMask.Add(mask);
+        _db.Context.SaveChanges();
+        Assert.Equal(0, _repository.GetOfflineTransactionSum(staff, noon));
+        Assert.Equal(0, cards.GetOfflineTransactionSum(staff, noon, 500));
+
+        mask.FillDateTime = noon.AddHours(-3);
         _db.Context.SaveChanges();
         Assert.Equal(100, _repository.GetOfflineTransactionSum(staff, noon));
         Assert.Equal(100, cards.GetOfflineTransactionSum(staff, noon, 500));
