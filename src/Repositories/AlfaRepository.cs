@@ -161,6 +161,7 @@ namespace telmeRex.MSSQL.Repositories
             {
                 BindingCardId = card.Id,
                 BindingId = card.BindingId,
+                CreatedUtc = DateTime.UtcNow,
                 CreatedBy = userId
             }));
         }

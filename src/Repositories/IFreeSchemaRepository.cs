@@ -94,6 +94,7 @@ namespace telmeRex.MSSQL.Repositories
             await Context.ReportActFileQueue.AddAsync(new ReportActFileQueue
             {
                 ReportId = reportId,
+                CreatedUtc = DateTime.UtcNow
             });
 
             await Context.SaveChangesAsync();

@@ -47,6 +47,8 @@ namespace telmeRex.MSSQL.Repositories
                     UserId = userId,
                     FCMToken = fcmToken,
                     DeviceId = deviceId,
+                    CreatedUtc = DateTime.UtcNow,
+                    UpdatedUtc = DateTime.UtcNow,
                     DeviceInfo = deviceInfo
                 };
 

@@ -215,6 +215,7 @@ namespace telmeRex.MSSQL.Repositories
             UserPersonalArea_Rating newRating = new UserPersonalArea_Rating
             {
                 UserId = userId,
+                DateTimeUtc = DateTime.UtcNow,
                 Rating = rating
             };
             Context.Add(newRating);

@@ -187,12 +187,15 @@ public class AlfaRepositoryTests : IDisposable
         _db.Context.SaveChanges();
 
         _repository.DeleteOldCards(_db.Staff.Id);
+        var before = DateTime.UtcNow;
         _repository.AddAlfaUnbindOrders(new[] { first, second }, _db.User.Id);
         _db.Context.SaveChanges();
+        var after = DateTime.UtcNow;
 
         Assert.True(first.IsDeleted && second.IsDeleted && first.DateDeletedUtc != null);
         Assert.False(others.IsDeleted);
         Assert.Equal(new[] { "b-1", "b-2" }, _db.Context.AlfaUnbindOrder.OrderBy(u => u.Id).Select(u => u.BindingId));
+        Assert.All(_db.Context.AlfaUnbindOrder.AsNoTracking(), u => Assert.InRange(u.CreatedUtc, before, after));
 
         _repository.DeleteOldCards(new[] { others });
         Assert.True(others.IsDeleted);

@@ -211,8 +211,12 @@ public class FreeSchemaTests : IDisposable
         var report = new Report { Client = _db.Client, Period = new ReportingPeriod { Client = _db.Client }, PeriodStart = Day, PeriodEnd = Day.AddMonths(1) };
         _db.Context.Report.Add(report);
         _db.Context.SaveChanges();
+        var before = DateTime.UtcNow;
         await _repository.SaveReportActFileQueue(report.Id);
-        Assert.Equal(report.Id, _db.Context.ReportActFileQueue.Single().ReportId);
+        var after = DateTime.UtcNow;
+        var queued = _db.Context.ReportActFileQueue.AsNoTracking().Single();
+        Assert.Equal(report.Id, queued.ReportId);
+        Assert.InRange(queued.CreatedUtc, before, after);
     }
 
     [Fact]

@@ -126,12 +126,16 @@ public class UserAndNotificationTests : IDisposable
     public void UserActivityAndPersonalAreaRating()
     {
         _users.SaveUserActivity(_db.User, true, true, false, true);
+        var before = DateTime.UtcNow;
         _users.SaveNewPersonalAreaRating(4, _db.User.Id);
+        var after = DateTime.UtcNow;
         _db.Context.ChangeTracker.Clear();
 
         var user = _users.GetUserById(_db.User.Id);
         Assert.Equal((true, true, false, true, (int?)user.Id), (user.IsUserAgreementAccepted, user.HasSeenOnBoarding, user.HasSeenMobileOnBoarding, user.IsNewUser, user.UpdatedBy));
-        Assert.Equal((sbyte)4, _db.Context.UserPersonalArea_Rating.Single().Rating);
+        var rating = _db.Context.UserPersonalArea_Rating.Single();
+        Assert.Equal((sbyte)4, rating.Rating);
+        Assert.InRange(rating.DateTimeUtc, before, after);
     }
 
     [Fact]
@@ -139,8 +143,10 @@ public class UserAndNotificationTests : IDisposable
     {
         var repository = new UserPushTokenRepository(_db.Factory);
         var userId = _db.User.Id;
+        var before = DateTime.UtcNow;
         await repository.SaveTokenAsync(userId, "fcm-1", "device-1", "Android");
         await repository.SaveTokenAsync(userId, "fcm-2", "device-2", "iOS");
+        var after = DateTime.UtcNow;
 
         await repository.DeleteTokenAsync(userId, "fcm-1");
         Assert.Equal(new[] { "fcm-2" }, (await repository.GetTokensAsync(userId)).Select(t => t.FCMToken));
@@ -151,6 +157,9 @@ public class UserAndNotificationTests : IDisposable
         var tokens = (await repository.GetTokensAsync(userId)).OrderBy(t => t.DeviceId).ToArray();
         Assert.Equal(new[] { ("device-1", "fcm-3", "Android 15"), ("device-2", "fcm-2", "iOS") }, tokens.Select(t => (t.DeviceId, t.FCMToken, t.DeviceInfo)));
         Assert.Equal(2, _db.Context.UserPushTokens.Count());
+        var stored = _db.Context.UserPushTokens.AsNoTracking().Single(t => t.DeviceId == "device-2");
+        Assert.InRange(stored.CreatedUtc, before, after);
+        Assert.InRange(stored.UpdatedUtc, before, after);
     }
 
     [Fact]
