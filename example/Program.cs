@@ -1,5 +1,5 @@
 // The library's example: telmeRexContext on SQLite in memory (the stand-in for SQL Server), used the way the service
-// uses it: a DbFactory, repositories made with it, rows stored through the context, then a few jobs.
+// uses it: a DbFactory, repositories and a UnitOfWork made with it, rows added and committed, then a few jobs.
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using telmeRex.MSSQL;
@@ -14,6 +14,7 @@ using var dbFactory = new DbFactory(() => new telmeRexContext(options));
 var context = dbFactory.DbContext;
 context.Database.EnsureCreated();
 
+var unitOfWork = new UnitOfWork(dbFactory);
 var dayOffCalendarRepository = new DayOffCalendarRepository(dbFactory);
 var staffRepository = new StaffRepository(dbFactory, dayOffCalendarRepository);
 var transactionRepository = new TransactionRepository(dbFactory, new ClientCommissionRepository(dbFactory),
@@ -50,7 +51,7 @@ context.AddRange(staff, new DayOffCalendar { Date = saturday });
 context.Transaction.AddRange(
     new Transaction { Staff = staff, Client = client, CateringPoint = cateringPoint, AccessibleArea = area, Sum = 120, DateTimeUtc = DateTime.UtcNow.Date.AddHours(9) },
     new Transaction { Staff = staff, Client = client, CateringPoint = cateringPoint, AccessibleArea = area, Sum = 80, DateTimeUtc = DateTime.UtcNow.Date.AddHours(13) });
-context.SaveChanges();
+unitOfWork.Commit();
 
 var found = staffRepository.GetStaff(staff.Id);
 Console.WriteLine($"Staff: {found.FirstName}, client {found.Client.OrganizationName}");

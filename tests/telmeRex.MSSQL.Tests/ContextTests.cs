@@ -32,6 +32,23 @@ public class ContextTests
     }
 
     [Fact]
+    public async Task UnitOfWork_CommitsWhatTheRepositoriesAdded()
+    {
+        using var db = new TestDb();
+        var options = new DbContextOptionsBuilder<telmeRexContext>().UseSqlite(db.Context.Database.GetDbConnection()).Options;
+        new UserRepository(db.Factory).AddRefreshToken(db.User.Id, "access", "refresh", new DateTime(2026, 12, 31));
+        int Stored()
+        {
+            using var request = new DbFactory(() => new telmeRexContext(options));
+            return request.DbContext.User_RefreshToken.Count(t => t.RefreshToken == "refresh" && t.UserId == db.User.Id);
+        }
+
+        Assert.Equal(0, Stored());
+        Assert.Equal(1, await new UnitOfWork(db.Factory).CommitAsync());
+        Assert.Equal(1, Stored());
+    }
+
+    [Fact]
     public void SqlServerModel_BuildsAndTranslatesBothSqlFunctions()
     {
         using var context = new telmeRexContext(new DbContextOptionsBuilder<telmeRexContext>()
