@@ -33,5 +33,5 @@ public partial class AllowedCateringPointClient
 
     public virtual DicProductType Product { get; set; } = null!;
 
-    public virtual AllowedRestaurantsGroups AllowedRestaurantsGroup { get; set; } = null!;
+    public virtual AllowedRestaurantsGroups? AllowedRestaurantsGroup { get; set; }
 }

@@ -4,8 +4,8 @@ namespace telmeRex.MSSQL.Models
     public partial class GetNotificationsForUserResult
     {
         public int Id { get; set; }
-        private int Status { get; set; }
-        private string Name { get; set; }
+        public int Status { get; set; }
+        public string Name { get; set; }
         public string Description { get; set; }
         public int DicNotificationContentTypeId { get; set; }
         public string Content { get; set; }

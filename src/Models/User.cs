@@ -67,6 +67,7 @@ namespace telmeRex.MSSQL.Models
             User_Client = new HashSet<User_Client>();
             User_Report = new HashSet<User_Report>();
             User_Role = new HashSet<User_Role>();
+            User_RefreshToken = new HashSet<User_RefreshToken>();
             User_ReplacedOldJwtToken = new HashSet<User_ReplacedOldJwtToken>();
             UserPersonalArea_Rating = new HashSet<UserPersonalArea_Rating>();
             VendingDevice_Menu = new HashSet<VendingDevice_Menu>();

@@ -79,7 +79,7 @@ public  class CardsRepository : GenericRepository
             .ThenByDescending(t => t.DateCreatedUtc).FirstOrDefault()?.ParentTransactionId;
         var mask = Context.CardMask.Include(cm => cm.Transaction).Where(cm => cm.StaffId == staff.Id &&
                                                 ((lastBalanceChangeDate == null &&
-                                                  cm.FillDateTime > periodStartUtc) ||
+                                                  (periodStartUtc == null || cm.FillDateTime > periodStartUtc)) ||
                                                  (lastBalanceChangeDate != null &&
                                                   cm.FillDateTime > lastBalanceChangeDate))
                                                 &&

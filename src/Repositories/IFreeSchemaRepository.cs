@@ -57,7 +57,7 @@ namespace telmeRex.MSSQL.Repositories
         {
             var reportsQuery = Context.Report1
                 .Where(r => (clientIds == null || clientIds.Contains(r.ClientId))
-                && ((dateFrom == null && dateTo == null) || (dateFrom <= r.PeriodStart && r.PeriodStart <= dateTo && dateFrom <= r.PeriodEnd && r.PeriodEnd <= dateTo))
+                && (dateFrom == null || (dateFrom <= r.PeriodStart && dateFrom <= r.PeriodEnd)) && (dateTo == null || (r.PeriodStart <= dateTo && r.PeriodEnd <= dateTo))
                 && (!isProcessed.HasValue || (!isProcessed.Value && !r.ProcessedDateUtc.HasValue) || (isProcessed.Value && r.ProcessedDateUtc.HasValue))
                 && (!isAccepted.HasValue || (isAccepted.Value && r.AcceptedDateUtc.HasValue) || (!isAccepted.Value && !r.AcceptedDateUtc.HasValue)));
 

@@ -104,7 +104,7 @@ namespace telmeRex.MSSQL.Repositories
                              && sh.ChandedDateUtc > periodStartUtc
                              && ((!staff.IsFizik && sh.MaxBalance != staff.MaxBalance)
                                  || (staff.IsFizik && sh.FizikLimit != staff.FizikLimit)
-                                 || staff.IsFizik == sh.IsFizik
+                                 || staff.IsFizik != sh.IsFizik
                                  || sh.Compensation != staff.Compensation
                                  || sh.AccumulatedCompensationSum != staff.AccumulatedCompensationSum))
                 .OrderByDescending(sh => sh.ChandedDateUtc)
@@ -131,7 +131,7 @@ namespace telmeRex.MSSQL.Repositories
                 return prevStaffStateDate;
 
 
-            if (prevBalanceChangeDate == default)
+            if (prevBalanceChangeDate == SqlDateTime.MinValue.Value)
                 return null;
 
             return prevBalanceChangeDate;
@@ -255,7 +255,7 @@ namespace telmeRex.MSSQL.Repositories
             if (staff.CompensationType != CompensationType.Fixed)
                 return CalculateCompensation_InPeriodByDate(staff, dateTimeLocal) + staff.AccumulatedCompensationSum;
 
-            return GetCurrentLimit(staff, dateTimeLocal);
+            return GetCurrentLimit(staff, dateTimeLocal.ToUniversalTime());
         }
 
         /// <summary>

@@ -155,7 +155,7 @@ public class TransactionRepository(
             .Where(sh => sh.StaffId == staff.Id && sh.ChandedDateUtc > periodStartUtc 
                                                 && ((!staff.IsFizik && sh.MaxBalance != staff.MaxBalance)
                                                     || (staff.IsFizik && sh.FizikLimit != staff.FizikLimit)
-                                                    || staff.IsFizik == sh.IsFizik
+                                                    || staff.IsFizik != sh.IsFizik
                                                     || sh.Compensation != staff.Compensation
                                                     || sh.AccumulatedCompensationSum != staff.AccumulatedCompensationSum))
             .Select(sh => sh.ChandedDateUtc)

@@ -197,6 +197,8 @@ public class FreeSchemaTests : IDisposable
         var firstPage = _repository.GetReports(1, 1, new[] { client.Id }, null, null, null, null, out total);
         Assert.Equal((1, 2), (firstPage.Count, total));
         Assert.Equal(april.Id, _repository.GetReports(1, 10, new[] { client.Id }, Day.AddMonths(1), Day.AddMonths(2), null, null, out total).Single().Id);
+        Assert.Equal(april.Id, _repository.GetReports(1, 10, new[] { client.Id }, Day.AddMonths(1), null, null, null, out total).Single().Id);
+        Assert.Equal(march.Id, _repository.GetReports(1, 10, new[] { client.Id }, null, Day.AddMonths(1), null, null, out total).Single().Id);
         Assert.Equal(march.Id, _repository.GetReports(1, 10, new[] { client.Id }, null, null, true, null, out total).Single().Id);
         Assert.Equal(april.Id, _repository.GetReports(1, 10, new[] { client.Id }, null, null, false, true, out total).Single().Id);
         Assert.Equal(march.Id, _repository.GetReports(1, 10, new[] { client.Id }, null, null, null, false, out total).Single().Id);

@@ -101,11 +101,12 @@ public class RestaurantTests : IDisposable
         point.Type = _db.Context.DicCateringPointType.Add(new DicCateringPointType { Id = 1, Name = "Кафе" }).Entity;
         var image = Guid.NewGuid();
         point.CateringPoint_ImageStore.Add(new CateringPoint_ImageStore { ImageId = image });
+        _db.City.TimeZone = 1 - DateTime.UtcNow.Hour;
         var cityNow = DateTime.UtcNow.ToLocal(_db.City.TimeZone);
         var afterMidnight = new CateringPoint_Schedule
-            { DayOfWeek = (short)cityNow.DayOfWeek, From = cityNow.AddHours(1).TimeOfDay, To = cityNow.AddMinutes(30).TimeOfDay };
+            { DayOfWeek = (short)cityNow.AddDays(-1).DayOfWeek, From = TimeSpan.FromHours(20), To = TimeSpan.FromHours(3) };
         point.CateringPoint_Schedule.Add(afterMidnight);
-        point.CateringPoint_Schedule.Add(new CateringPoint_Schedule { DayOfWeek = (short)DayOfWeek.Sunday, DayAndNight = true });
+        point.CateringPoint_Schedule.Add(new CateringPoint_Schedule { DayOfWeek = (short)cityNow.AddDays(-2).DayOfWeek, DayAndNight = true });
         var second = _db.NewStaff("Пётр");
         point.CateringPoint_Rating.Add(new CateringPoint_Rating { Staff = _db.Staff, Value = 2, DateTimeUtc = DateTime.UtcNow.AddDays(-2) });
         point.CateringPoint_Rating.Add(new CateringPoint_Rating { Staff = _db.Staff, Value = 4, DateTimeUtc = DateTime.UtcNow.AddDays(-1) });
@@ -134,15 +135,14 @@ public class RestaurantTests : IDisposable
         var schedules = details.Schedules.ToArray();
         Assert.Equal(DayOfWeek.Monday, schedules[0].DayOfWeek);
         Assert.Equal(DayOfWeek.Sunday, schedules[6].DayOfWeek);
-        Assert.True(schedules.Single(s => s.IsToday).Periods.Any());
-        Assert.True(schedules[6].Periods.Single().IsAroundTheClock);
+        Assert.Empty(schedules.Single(s => s.IsToday).Periods);
+        Assert.True(schedules.Single(s => s.DayOfWeek == cityNow.AddDays(-2).DayOfWeek).Periods.Single().IsAroundTheClock);
 
         point.CateringPoint_Schedule.Remove(afterMidnight);
-        afterMidnight.DayOfWeek = (short)((afterMidnight.DayOfWeek + 3) % 7);
+        afterMidnight.DayOfWeek = (short)cityNow.DayOfWeek;
         point.CateringPoint_Schedule.Add(afterMidnight);
         _db.Context.SaveChanges();
-        if (cityNow.DayOfWeek != DayOfWeek.Sunday)
-            Assert.False((await _repository.GetRestaurantDetailsAsync(point.Id, Domain, cityNow, true, false, null)).IsOpen);
+        Assert.False((await _repository.GetRestaurantDetailsAsync(point.Id, Domain, cityNow, true, false, null)).IsOpen);
         Assert.Null(await _repository.GetRestaurantDetailsAsync(999, Domain, cityNow, true, false, null));
     }
 

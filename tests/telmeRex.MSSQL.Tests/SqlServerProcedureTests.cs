@@ -38,5 +38,7 @@ public class SqlServerProcedureTests
 
         foreach (var (call, sql) in calls)
             Assert.StartsWith(sql, await SqlServerQuery.SqlOf(() => Task.Run(call)));
+        var notification = factory.DbContext.Model.FindEntityType(typeof(GetNotificationsForUserResult));
+        Assert.All(new[] { "Status", "Name" }, column => Assert.NotNull(notification.FindProperty(column)));
     }
 }

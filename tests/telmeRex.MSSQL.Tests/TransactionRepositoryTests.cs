@@ -2,6 +2,7 @@ using Microsoft.EntityFrameworkCore;
 using telmeRex.MSSQL.Models;
 using telmeRex.MSSQL.Repositories;
 using telmeRex.Shared.Enums;
+using telmeRex.Utils;
 using Xunit;
 
 namespace telmeRex.MSSQL.Tests;
@@ -147,6 +148,16 @@ public class TransactionRepositoryTests : IDisposable
         Assert.Equal(0, cards.GetOfflineTransactionSum(staff, noon, 500));
 
         mask.FillDateTime = noon.AddHours(-3);
+        _db.Context.SaveChanges();
+        Assert.Equal(100, _repository.GetOfflineTransactionSum(staff, noon));
+        Assert.Equal(100, cards.GetOfflineTransactionSum(staff, noon, 500));
+
+        StaffHistory History(decimal maxBalance, DateTime changed) => new()
+        {
+            Staff = staff, Client = _db.Client, UpdatedBy = _db.User.Id, ChandedDateUtc = changed, MaxBalance = maxBalance,
+            ChargeRuleId = (short)ChargeRule.Day, CompensationRuleId = (short)ChargeRule.Day
+        };
+        _db.Context.StaffHistory.AddRange(History(300, noon.AddHours(-5)), History(500, noon.AddHours(-4)), History(500, noon.AddHours(-2)));
         _db.Context.SaveChanges();
         Assert.Equal(100, _repository.GetOfflineTransactionSum(staff, noon));
         Assert.Equal(100, cards.GetOfflineTransactionSum(staff, noon, 500));

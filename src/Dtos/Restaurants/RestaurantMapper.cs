@@ -201,7 +201,8 @@ public static class RestaurantMapper
 			}
 		}
 
-		CateringPoint_Schedule nearest = schedules.FirstOrDefault(x => !x.IsDeleted && x.From != null);
+		CateringPoint_Schedule nearest = schedules.Where(x => !x.IsDeleted && x.From != null)
+			.OrderBy(x => (x.DayOfWeek + 6 - dayOffWeek) % 7).FirstOrDefault();
 
 		if (nearest != null)
 		{
@@ -245,10 +246,15 @@ public static class RestaurantMapper
 					return true;
 				}
 				else if(s.From != null && s.To != null && s.From > s.To &&
-					(restaurantLocalTime.TimeOfDay <= s.To || restaurantLocalTime.TimeOfDay >= s.From))
+					restaurantLocalTime.TimeOfDay >= s.From)
 				{
 					return true;
 				}
+			}
+			else if (s.DayOfWeek == ((short)restaurantLocalTime.DayOfWeek + 6) % 7 && s.From != null && s.To != null && s.From > s.To &&
+				restaurantLocalTime.TimeOfDay <= s.To)
+			{
+				return true;
 			}
 
 			return false;
