@@ -13,10 +13,10 @@ public interface IAlfaRepository
         int? parentOrderId = null, DateTime? startDateTime = null);
 
     decimal GetDebtOrdersSum(int staffId, out List<int> alfaDebtsIdList, out long longDebtSum,
-        int daysToWait = 0, bool withFrozenDebts = true, DateTime? untilDateTimeCreatedUtc = null);
+        int secondsToWait = 0, bool withFrozenDebts = true, DateTime? untilDateTimeCreatedUtc = null);
 
     IEnumerable<AlfaOrders> GetDebtOrders(int staffId, out decimal debtSum, out long longDebtSum,
-        int daysToWait = 0, bool withFrozenDebts = true, DateTime? untilDateTimeCreatedUtc = null);
+        int secondsToWait = 0, bool withFrozenDebts = true, DateTime? untilDateTimeCreatedUtc = null);
 
     /// <summary>
     /// Удаляет старые неподтвержденные карты пользователя
@@ -35,7 +35,7 @@ public interface IAlfaRepository
     IEnumerable<GetAlfaOrderDebtsResult> GetAlfaOrderDebts(
         int? staffId,
         bool? withFrozenDebts,
-        int? daysToWait,
+        int? secondsToWait,
         DateTime? dateCreatedUtc,
         int? clientId
     );

@@ -169,7 +169,7 @@ namespace telmeRex.MSSQL.Repositories
         public AlfaOrders AddAlfaOrder(Transaction transaction)
         {
             var dateCreated = transaction.DateTimeUtc > transaction.DateCreatedUtc ? transaction.DateTimeUtc : transaction.DateCreatedUtc;
-            var dateCreatedUtc = transaction.DateCreatedUtc.ToLocalTime();
+            var dateCreatedLocal = transaction.DateCreatedUtc.ToLocalTime();
             var staff = _staffRepository.GetStaff(transaction.StaffId);
             var lastAlfaOrder = Context.AlfaOrders
                 .Include(a => a.AlfaOrder_Bundle)
@@ -178,7 +178,7 @@ namespace telmeRex.MSSQL.Repositories
                     o.StartDateTime != null && 
                     o.ProceedTypeId != (short) AlfaProceedType.Downgrade && 
                     o.ProceedTypeId != (short) AlfaProceedType.Returned && 
-                    (o.StatusId == null && o.StartDateTime > dateCreatedUtc || o.ParentOrderId.HasValue && o.StatusId.HasValue &&
+                    (o.StatusId == null && o.StartDateTime > dateCreatedLocal || o.ParentOrderId.HasValue && o.StatusId.HasValue &&
                         o.StatusId != (short) AlfaTransactionStatus.RegisteredButNotConfirmed) &&
                     !o.IsPaid)
                 .OrderByDescending(o => o.CreatedUTC).FirstOrDefault();

@@ -31,7 +31,7 @@ public class ClientRepository : GenericRepository
 
         SaveClientBalance(transaction, clientAccount);
 
-        var cateringPoint =
+        var cateringPointClient =
             Context.CateringPoint
                 .Include(cp => cp.Client)
                 .ThenInclude(c => c.ClientGroup)
@@ -39,11 +39,11 @@ public class ClientRepository : GenericRepository
                 .Where(cp => cp.Id == transaction.CateringPointId)
                 .Select(cp => cp.Client)
                 .FirstOrDefault();
-        if (cateringPoint == null)
+        if (cateringPointClient == null)
             throw new Exception("Не найден клиент (предприятие питания)");
 
 
-        var groupClientAccount = cateringPoint.ClientGroup.ClientAccount ?? AddAccount(cateringPoint);
+        var groupClientAccount = cateringPointClient.ClientGroup.ClientAccount ?? AddAccount(cateringPointClient);
         SaveClientBalance(transaction, groupClientAccount);
     }
 

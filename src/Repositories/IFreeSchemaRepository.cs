@@ -43,11 +43,11 @@ namespace telmeRex.MSSQL.Repositories
             return transactions;
         }
 
-        public List<Client1> GetClients(int page, int limit, int? clientTypeId, string сontractor, out int totalCount)
+        public List<Client1> GetClients(int page, int limit, int? clientTypeId, string contractor, out int totalCount)
         {
             var clientsQuery = Context.Client1
                 .Where(c => (clientTypeId == null || c.ClinetTypeId == clientTypeId)
-                && (string.IsNullOrEmpty(сontractor) || c.Contractor.Contains(сontractor)));
+                && (string.IsNullOrEmpty(contractor) || c.Contractor.Contains(contractor)));
 
             totalCount = clientsQuery.Count();
             return clientsQuery.Skip((page - 1) * limit).Take(limit).ToList();

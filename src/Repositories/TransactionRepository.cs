@@ -71,7 +71,7 @@ public class TransactionRepository(
 
         if (bindCardsMask != null)
         {
-            var cardCurruntBalance = currentLimit - periodSpentsSum;
+            var cardCurrentBalance = currentLimit - periodSpentsSum;
             var bindedCardDequeeBalance = (decimal)bindCardsMask.SumKop / 100;
             if (bindCardsMask.TransactionId != null && bindCardsMask.Transaction.IsFilled)
                 bindedCardDequeeBalance = currentLimit;
@@ -79,8 +79,8 @@ public class TransactionRepository(
             var bindedCardBalance = bindedCardDequeeBalance - (bindCardsMask.TransactionId == null
                 ? 0
                 : bindCardsMask.Transaction.Sum);
-            if (cardCurruntBalance > bindedCardBalance)
-                result = cardCurruntBalance - bindedCardBalance;
+            if (cardCurrentBalance > bindedCardBalance)
+                result = cardCurrentBalance - bindedCardBalance;
         }
 
         return result;
@@ -362,7 +362,7 @@ public class TransactionRepository(
             Value = DBNull.Value,
             IsNullable = true
         };
-        var clietnProductTypeParameter = new SqlParameter("clientProductType", SqlDbType.SmallInt)
+        var clientProductTypeParameter = new SqlParameter("clientProductType", SqlDbType.SmallInt)
         {
             Value = DBNull.Value,
             IsNullable = true
@@ -379,7 +379,7 @@ public class TransactionRepository(
             "EXECUTE [dbo].[GetSurchargeSum] @transactionDateUtc, @createdDateUtc, @staffId," +
             "@transactionSum, @restaurantId, @productTypeId, @clientProductType, @surchargeSum OUTPUT",
             transactionDateUtcParameter, createdDateUtcParameter, staffIdParameter,
-            transactionSumParameter, restaurantIdParameter, productTypeIdParameter, clietnProductTypeParameter,
+            transactionSumParameter, restaurantIdParameter, productTypeIdParameter, clientProductTypeParameter,
             surchargeSumParameter);
 
         return Convert.ToDecimal(surchargeSumParameter.Value);

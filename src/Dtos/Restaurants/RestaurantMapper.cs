@@ -147,10 +147,10 @@ public static class RestaurantMapper
 			return null;
 		}
 
-		short dayOffWeek = (short)staffLocalTime.DayOfWeek;
+		short dayOfWeek = (short)staffLocalTime.DayOfWeek;
 		CateringPoint_Schedule yesterday = schedules.FirstOrDefault(x =>
 			!x.IsDeleted &&
-			x.DayOfWeek == ((dayOffWeek + 6) % 7) &&
+			x.DayOfWeek == ((dayOfWeek + 6) % 7) &&
 			x.To != null &&
 			x.From != null &&
 			x.To < x.From &&
@@ -161,7 +161,7 @@ public static class RestaurantMapper
 			return $"до {yesterday.To.Value:hh\\:mm}";
 		}
 
-		CateringPoint_Schedule today = schedules.FirstOrDefault(x => !x.IsDeleted && x.DayOfWeek == dayOffWeek);
+		CateringPoint_Schedule today = schedules.FirstOrDefault(x => !x.IsDeleted && x.DayOfWeek == dayOfWeek);
 
 		if (today != null)
 		{
@@ -191,7 +191,7 @@ public static class RestaurantMapper
 
 		CateringPoint_Schedule tomorrow = schedules.FirstOrDefault(x =>
 			!x.IsDeleted &&
-			x.DayOfWeek == ((dayOffWeek + 1) % 7));
+			x.DayOfWeek == ((dayOfWeek + 1) % 7));
 
 		if (tomorrow != null)
 		{
@@ -202,7 +202,7 @@ public static class RestaurantMapper
 		}
 
 		CateringPoint_Schedule nearest = schedules.Where(x => !x.IsDeleted && x.From != null)
-			.OrderBy(x => (x.DayOfWeek + 6 - dayOffWeek) % 7).FirstOrDefault();
+			.OrderBy(x => (x.DayOfWeek + 6 - dayOfWeek) % 7).FirstOrDefault();
 
 		if (nearest != null)
 		{
@@ -289,10 +289,10 @@ public static class RestaurantMapper
 		return Enum.GetValues(typeof(DayOfWeek))
 			.OfType<DayOfWeek>()
 			.OrderBy(day => (int)day < 1)
-			.GroupJoin(periods, day => (short)day, period => period.DayOfWeek, (day, y) => new
+			.GroupJoin(periods, day => (short)day, period => period.DayOfWeek, (day, dayPeriods) => new
 			{
 				DayOfWeek = day,
-				Periods = y
+				Periods = dayPeriods
 			})
 			.Select(x => new RestaurantDetailsSchedule()
 			{
