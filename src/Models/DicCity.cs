@@ -31,8 +31,8 @@ namespace telmeRex.MSSQL.Models
 
 
         public DateTime ToLocal(DateTime dateTimeUtc) => dateTimeUtc.ToLocal(TimeZone);
-        public DateTime? ToLocal(DateTime? dateTimeUtc) => dateTimeUtc == null ? null : (DateTime?)dateTimeUtc.Value.ToLocal(TimeZone);
+        public DateTime? ToLocal(DateTime? dateTimeUtc) => dateTimeUtc == null ? null : dateTimeUtc.Value.ToLocal(TimeZone);
         public DateTime ToUtc(DateTime dateTimeLocal) => dateTimeLocal.ToUtc(TimeZone);
-        public DateTime? ToUtc(DateTime? dateTimeLocal) => dateTimeLocal == null ? null : (DateTime?)dateTimeLocal.Value.ToUtc(TimeZone);
+        public DateTime? ToUtc(DateTime? dateTimeLocal) => dateTimeLocal == null ? null : dateTimeLocal.Value.ToUtc(TimeZone);
     }
 }

@@ -215,8 +215,7 @@ namespace telmeRex.MSSQL.Repositories
                 {
                     transaction
                 }, startDateTime: dateCreated.ToLocalTime());
-            var alfaBundle1 = AddAlfaBundle(alfaOrder, staff);
-            AddAlfaCartItem(alfaBundle1, transaction, transactionAmountKop);
+            AddAlfaCartItem(AddAlfaBundle(alfaOrder, staff), transaction, transactionAmountKop);
 
             return alfaOrder;
         }

@@ -22,10 +22,8 @@ namespace telmeRex.MSSQL.Repositories
 
         public CateringPoint GetCateringPointById(int id)
         {
-            var cp = Context.CateringPoint
+            return Context.CateringPoint
                 .Include(c => c.Client).FirstOrDefault(c => c.Id == id);
-
-            return cp;
         }
         
         public (int finishDays, TimeSpan? finishTime) GetCommitSettings(int? clientId, int cateringPointId)

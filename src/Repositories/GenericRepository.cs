@@ -18,8 +18,7 @@ public class GenericRepository
 
     public EntityEntry<T> Add<T>(T entity) where T : class
     {
-        var entry = Context.Set<T>().Add(entity);
-        return entry;
+        return Context.Set<T>().Add(entity);
     }
 
     public List<T> GetAll<T>() where T : class

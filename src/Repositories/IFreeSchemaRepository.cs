@@ -111,10 +111,8 @@ namespace telmeRex.MSSQL.Repositories
 
         public Payment GetPayment(string id1C)
         {
-            var payment = Context.Payment
+            return Context.Payment
                 .FirstOrDefault(p => p.Id1C.Equals(id1C));
-
-            return payment;
         }
 
         public Payment CreatePayment(int clientId, int sumInKop, DateTime dateTime, string id1C, string contractId1C, bool isIncome)
@@ -191,10 +189,8 @@ namespace telmeRex.MSSQL.Repositories
 
         public Contract GetContract(string id1C)
         {
-            var contract = Context.Contract
+            return Context.Contract
                 .FirstOrDefault(p => p.Guid_1C.Equals(id1C));
-
-            return contract;
         }
 
         public IEnumerable<Contract> GetAllContracts()

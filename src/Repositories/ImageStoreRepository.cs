@@ -12,8 +12,7 @@ namespace telmeRex.MSSQL.Repositories
 
         public ImageStore Get(Guid guid, short type)
         {
-            var imageStore = Context.ImageStore.FirstOrDefault(imageStore => imageStore.Id.Equals(guid) && imageStore.Type == type);
-            return imageStore;
+            return Context.ImageStore.FirstOrDefault(imageStore => imageStore.Id.Equals(guid) && imageStore.Type == type);
         }
     }
 }

@@ -52,10 +52,8 @@ namespace telmeRex.MSSQL.Repositories
             SqlParameter lngParam = new SqlParameter("Lng", SqlDbType.NVarChar) { Value = lng ?? (object)DBNull.Value };
             SqlParameter cateringPointIdParam = new SqlParameter("CateringPointId", SqlDbType.Int) { Value = cateringPointId ?? (object)DBNull.Value };
             
-            var geoRegions = Context.GetGeoRegionByPoint.FromSqlRaw("EXECUTE [dbo].[GetCateringPointByGeoRegion] @Lat, @Lng, @CateringPointId",
+            return Context.GetGeoRegionByPoint.FromSqlRaw("EXECUTE [dbo].[GetCateringPointByGeoRegion] @Lat, @Lng, @CateringPointId",
                latParam, lngParam, cateringPointIdParam).ToList();
-
-            return geoRegions;
         }
 
         public IEnumerable<OrderStaff> GetJoinOrdersToPay(DateTime dateTimeUtcNow, int cateringPointId)

@@ -34,12 +34,10 @@ namespace telmeRex.MSSQL.Repositories
                 Value = dicNotificationContentTypeId
             };
 
-            var result = Context
+            return Context
                 .GetNotificationsForUser
                 .FromSqlRaw("EXECUTE [dbo].[GetNotificationsForUser] @Username, @TimeUtc, @DicNotificationContentTypeId", usernameParameter, timeUtcParameter, dicNotificationContentTypeIdParameter)
                 .ToArray();
-
-            return result;
         }
 
         public IEnumerable<DicNotificationDeliveryType> GetDeliveryTypesByNotificationId(int id)

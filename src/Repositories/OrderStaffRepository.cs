@@ -72,10 +72,9 @@ namespace telmeRex.MSSQL.Repositories
 
         public IEnumerable<MSSQL.Models.OrderStaff> GetClosedOrdersByStaffIdAndDate(int staffId, DateTime orderDate, int cateringPointId)
         {
-            var beginTime = orderDate;
             return Context.OrderStaff
                 .Include(o => o.OrderStaffMenus)
-                .Where(os => os.StaffId == staffId && os.OrderTimeUtc >= beginTime && os.CateringPointId == cateringPointId && !os.IsDeleted && !os.SendToRestaurantImmediately);
+                .Where(os => os.StaffId == staffId && os.OrderTimeUtc >= orderDate && os.CateringPointId == cateringPointId && !os.IsDeleted && !os.SendToRestaurantImmediately);
         }
 
         public IEnumerable<MSSQL.Models.OrderStaff> GetLastOrders(int staffId, int cateringPointId, int numOfOrders = 3)
@@ -137,18 +136,16 @@ namespace telmeRex.MSSQL.Repositories
             }
 
             var commitTime = cateringPoint_SpecialClientSettings?.CommitTime ?? cateringPoint.DeliveryOrderCommitTime ?? TimeSpan.Zero;
-            var isLate = dateNow >= commitDate + commitTime;
-            return isLate;
+            return dateNow >= commitDate + commitTime;
         }
 
         public IEnumerable<MSSQL.Models.OrderStaff> GetCommittedOrderByStaffIdAndDate(int staffId, DateTime orderDate)
         {
-            var beginTime = orderDate;
-            var endTime = beginTime.AddDays(1);
+            var endTime = orderDate.AddDays(1);
 
             return Context.OrderStaff.AsNoTracking()
                 .Include(o => o.OrderStaffMenus)
-                .Where(os => os.StaffId == staffId && !os.IsDeleted && os.OrderTimeUtc >= beginTime && os.OrderTimeUtc < endTime && os.CommittedUtc.HasValue && !os.TransactionId.HasValue);
+                .Where(os => os.StaffId == staffId && !os.IsDeleted && os.OrderTimeUtc >= orderDate && os.OrderTimeUtc < endTime && os.CommittedUtc.HasValue && !os.TransactionId.HasValue);
         }
 
         public IEnumerable<MSSQL.Models.OrderStaff> GetCommittedOrderByStaffIdAndDate(int staffId, DateTime beginDateUtc, DateTime endDateUtc)
@@ -165,14 +162,12 @@ namespace telmeRex.MSSQL.Repositories
                     .ToUniversalTime();
             }
 
-			var result = Context.OrderStaff
+			return Context.OrderStaff
                 .Include(o => o.OrderStaffMenus)
                 .Where(os => os.StaffId == staffId && !os.IsDeleted && os.OrderTimeUtc >= beginDateUtc && os.OrderTimeUtc <= endDateUtc && os.CommittedUtc.HasValue && !os.TransactionId.HasValue)
                 .ToList()
                 .Where(os => os.OrderType != OrderDeliveryType.Delivery)
                 .Union(deliveryOrders);
-
-            return result;
         }
 
         public List<MSSQL.Models.OrderStaff> GetOrdersInPeriod(MSSQL.Models.OrderStaff order)

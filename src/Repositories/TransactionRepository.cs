@@ -127,7 +127,7 @@ public class TransactionRepository(
 
     private CardMask GetMasksAfterNewPeriodOrBalanceChange(Staff staff, DateTime? periodStartUtc)
     {
-        var lastBalanceChangeDate = periodStartUtc.HasValue ? GetLastBalanceChangeDate(staff, periodStartUtc.Value) : (DateTime?)null;
+        var lastBalanceChangeDate = periodStartUtc.HasValue ? GetLastBalanceChangeDate(staff, periodStartUtc.Value) : null;
         var lastTransactionInPeriod = Context.Transaction
             .Where(t => t.StaffId == staff.Id && t.DateTimeUtc > periodStartUtc)
             .OrderByDescending(t => t.DateTimeUtc)
@@ -174,7 +174,7 @@ public class TransactionRepository(
             .OrderBy(du => du)
             .FirstOrDefault();
         if (lastBalanceChangeDate != default) return lastBalanceChangeDate;
-        return prevBalanceChangeDate != SqlDateTime.MinValue.Value ? prevBalanceChangeDate : (DateTime?)null;
+        return prevBalanceChangeDate != SqlDateTime.MinValue.Value ? prevBalanceChangeDate : null;
     }
 
     public IEnumerable<GetTransactionsForStaffResult> GetTransactionsForStaff(string username,

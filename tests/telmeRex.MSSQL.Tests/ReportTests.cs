@@ -102,7 +102,7 @@ public class ReportTests : IDisposable
         var dto = await _reports.FindOperationAsync(operation.Id);
 
         Assert.Equal(("Столовая", "ООО Рога", 3), (dto.CateringPoint.Name, dto.CateringPoint.LegalEntity, dto.CateringPoint.TimeZone));
-        Assert.Equal(("Борщ", 2), (dto.OrderStaff.Dishes.Single().Name, (int)dto.OrderStaff.Dishes.Single().Count));
+        Assert.Equal(("Борщ", 2), (dto.OrderStaff.Dishes.Single().Name, dto.OrderStaff.Dishes.Single().Count));
         Assert.Equal((byte)OrderDeliveryType.TakeAway, dto.OrderStaff.Type.Id);
         Assert.Equal(250, dto.Transaction.CompensationSum);
         var plain = await _reports.FindOperationAsync(bare.Id);
