@@ -108,7 +108,7 @@ public class ReportRepository : GenericRepository, IReportRepository
         if (CompensationSpecialChar.Contains(lowerSearchString))
         {
             query = query
-                .Where(x => x.OperationType == 0)
+                .Where(x => x.OperationType == (int) OperationType.CompensationInIt)
                 .OrderByDescending(x => x.DateTimeUtc);
         }
         else
@@ -126,7 +126,7 @@ public class ReportRepository : GenericRepository, IReportRepository
                     .ThenBy(x => x.CateringPoint.Name.ToLower().IndexOf(lowerSearchString));
             else if (isCompensationTerminology)
                 orderedQuery = query
-                    .Where(x => x.CateringPoint.Name.Contains(lowerSearchString) || x.OperationType == 0)
+                    .Where(x => x.CateringPoint.Name.Contains(lowerSearchString) || x.OperationType == (int) OperationType.CompensationInIt)
                     .OrderByDescending(x => x.CateringPoint.Name != null)
                     .ThenBy(x => x.CateringPoint.Name.ToLower().IndexOf(lowerSearchString));
             else

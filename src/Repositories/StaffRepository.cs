@@ -167,7 +167,7 @@ namespace telmeRex.MSSQL.Repositories
             bool isDayOff = _dayOffCalendarRepository.IsDayOff(dateTimeUtc);
 
             decimal currentCompensation =
-                (!isDayOff || staff.CompensationOnWeekends && (!staff.IsCompensationAccumulated || staff.ChargeRuleId != 0))
+                (!isDayOff || staff.CompensationOnWeekends && (!staff.IsCompensationAccumulated || staff.ChargeRuleId != (short)ChargeRule.Disable))
                 && (!staff.CompensationTimeStart.HasValue || !staff.CompensationTimeEnd.HasValue
                     || (dateTimeUtc.ToLocalTime().TimeOfDay >= staff.CompensationTimeStart.Value &&
                         dateTimeUtc.ToLocalTime().TimeOfDay <= staff.CompensationTimeEnd.Value))

@@ -66,7 +66,7 @@ public static class RestaurantMapper
 				MinLunchPrice = x.MinLunchPrice,
 				MaxLunchPrice = x.MaxLunchPrice,
 				SpecialOffers = x.CateringPoint_SpecialOffers
-					.Where(o => !o.IsDeleted && o.Type >= 2 && o.Type <= 5)
+					.Where(o => !o.IsDeleted && o.Type >= (int)SpecialOfferType.Loyalty && o.Type <= (int)SpecialOfferType.Gifts)
 					.Select(o => new RestaurantSpecialOffer()
 					{
 						OfferType = (SpecialOfferType)o.Type,
@@ -288,7 +288,7 @@ public static class RestaurantMapper
 
 		return Enum.GetValues(typeof(DayOfWeek))
 			.OfType<DayOfWeek>()
-			.OrderBy(day => (int)day < 1)
+			.OrderBy(day => day < DayOfWeek.Monday)
 			.GroupJoin(periods, day => (short)day, period => period.DayOfWeek, (day, dayPeriods) => new
 			{
 				DayOfWeek = day,
