@@ -1,5 +1,5 @@
 // The library's example: telmeRexContext on SQLite in memory (the stand-in for SQL Server), used the way the service
-// uses it: a DbFactory, repositories and a UnitOfWork made with it, rows added and committed, then a few jobs.
+// uses it: a DbFactory, repositories and a UnitOfWork made with it, rows added and committed, then limits and spending read back.
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using telmeRex.MSSQL;

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace telmeRex.MSSQL.Tests;
 
-/// <summary> The [SQL Server] jobs: each call is translated on the SqlServer provider up to the command it would run </summary>
+/// <summary> Calls of stored procedures and SQL functions, which only SQL Server holds: each call is translated on the SqlServer provider up to the command it would run </summary>
 public class SqlServerProcedureTests
 {
     [Fact]
