@@ -187,7 +187,7 @@ namespace telmeRex.MSSQL.Models
             {
                 if (Cards.Any(c => !c.IsDeleted))
                 { 
-                    products.Add(0);
+                    products.Add((short)Shared.Enums.Client.Products.Card);
                 }
             }
 
@@ -202,7 +202,7 @@ namespace telmeRex.MSSQL.Models
             var products = new List<short>();
             if (Client.IsCardTelmeRexAllow)
             {
-                products.Add(0);
+                products.Add((short)Shared.Enums.Client.Products.Card);
             }
 
             SetCommonProducts(products);
@@ -216,44 +216,44 @@ namespace telmeRex.MSSQL.Models
             {
                 if (Client.Client_DeliveryPoint.Any(cdp => !cdp.IsDeleted))
                 {
-                    products.Add(1);
+                    products.Add((short)Shared.Enums.Client.Products.Delivery);
                 }
             }
             if (Client.AllowJoinDelivery)
             {
-                products.Add(2);
+                products.Add((short)Shared.Enums.Client.Products.JoinDelivery);
             }
             if (Client.IsTakeAwayAllow)
             {
-                products.Add(8);
+                products.Add((short)Shared.Enums.Client.Products.TakeAway);
             }
             if (Client.IsVendingAllow)
             {
-                products.Add(7);
+                products.Add((short)Shared.Enums.Client.Products.Vending);
             }
             if (Client.IsPersonalCabinetsAllow)
             {
-                products.Add(6);
+                products.Add((short)Shared.Enums.Client.Products.Cabinets);
             }
             if (Client.IsFizikAllow ?? false)
             {
-                products.Add(9);
+                products.Add((short)Shared.Enums.Client.Products.Physical);
             }
             if (Client.IsRationDeliveryAllow)
             {
-                products.Add(3);
+                products.Add((short)Shared.Enums.Client.Products.RationDelivery);
             }
             if (Client.IsSnackBarAllow)
             {
-                products.Add(4);
+                products.Add((short)Shared.Enums.Client.Products.SnackBar);
             }
             if (Client.IsLineCookAllow)
             {
-                products.Add(5);
+                products.Add((short)Shared.Enums.Client.Products.LineCook);
             }
             if (Client.IsQRPaymentAllow)
             {
-                products.Add(10);
+                products.Add((short)Shared.Enums.Client.Products.QrPayment);
             }
         }
     }
